@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class NewBehaviourScript : MonoBehaviour {
+
+	public void Start () {
+
+	}
+
+	public void Update () {
+
+	}
+}
