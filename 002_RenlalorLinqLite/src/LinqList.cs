@@ -56,10 +56,12 @@ namespace Renlalor.LinqLite
         }
 
         /// <summary>
-        /// A second call on a sorted view reverses sortList again, restoring the prior order.
+        /// A second call on a sorted view reverses sortList again, restoring the prior order. A
+        /// pending sort is resolved first, so it is the sorted view that is reversed.
         /// </summary>
         public void Reverse()
         {
+            ResolveSorters();
             if (_sorted)
             {
                 // A fresh pooled list is taken so the old sortList can go back to the pool after
@@ -187,11 +189,12 @@ namespace Renlalor.LinqLite
         }
 
         /// <summary>
-        /// Leaves _sorted unchanged, so a sorted view keeps its old length and the new item is not
-        /// reached through the view.
+        /// Drops the view like the other structural changes, so the new item is reached.
         /// </summary>
         public void Add(T item)
         {
+            _sorted = false;
+            sortList.Clear();
             _myList.Add(item);
         }
 
@@ -230,6 +233,8 @@ namespace Renlalor.LinqLite
 
         public bool Remove(T item)
         {
+            _sorted = false;
+            sortList.Clear();
             return _myList.Remove(item);
         }
 
