@@ -105,7 +105,6 @@ namespace UnityEngine
 		internal Component Add(Component component)
 		{
 			component.gameObject = this;
-			component.destroyed = false;
 			var behaviour = component as MonoBehaviour;
 			if (behaviour != null)
 				behaviour.started = false;
