@@ -34,14 +34,6 @@ public class GameTests
 		return new GameObject(name) { tag = tag };
 	}
 
-	static GameObject Placed(string name, float x, float y)
-	{
-		var placed = new GameObject(name);
-		placed.transform.position = new Vector3(x, y, 10);
-		placed.AddComponent<Collider>();
-		return placed;
-	}
-
 	[Fact]
 	public void CreateLoginSavesANewNameAndLoadsTheLevel()
 	{
@@ -186,11 +178,10 @@ public class GameTests
 	static GameObject AttackScene()
 	{
 		Tagged("ScoreManager", "ScoreManager").AddComponent<ScoreManager>();
-		var effect = new GameObject("Death Effect");
+		var effect = Program.Prefab("Death Effect");
 		effect.AddComponent<ADDKILLSCORE>();
-		effect.SetActive(false);
 		new GameObject("Camera").AddComponent<Attack>().deathEffect = effect;
-		return Placed("Enemy", 3, 4);
+		return Program.Placed("Enemy", 3, 4);
 	}
 
 	[Fact]
@@ -209,7 +200,7 @@ public class GameTests
 	public void AttackIgnoresOtherCollidersAndNoClick()
 	{
 		var enemy = AttackScene();
-		Placed("Rock", 8, 4);
+		Program.Placed("Rock", 8, 4);
 		Input.mousePosition = new Vector3(3, 4, 0);
 		Engine.Frame(0.1f);
 		Input.mousePosition = new Vector3(8, 4, 0);
@@ -223,7 +214,7 @@ public class GameTests
 	[Fact]
 	public void ColorOnMouseOverTurnsRedThenWhite()
 	{
-		var target = Placed("Target", 1, 1);
+		var target = Program.Placed("Target", 1, 1);
 		target.AddComponent<Renderer>();
 		target.AddComponent<ColorOnMouseOver>();
 		var material = target.GetComponent<Renderer>().material;

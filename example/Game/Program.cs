@@ -177,7 +177,7 @@ public static class Program
 		return new GameObject(name).AddComponent<T>();
 	}
 
-	static GameObject Placed(string name, float x, float y)
+	public static GameObject Placed(string name, float x, float y)
 	{
 		var placed = new GameObject(name);
 		placed.transform.position = new Vector3(x, y, 10);
@@ -188,7 +188,7 @@ public static class Program
 	/// <summary>
 	/// A prefab stays inactive: only its copies run.
 	/// </summary>
-	static GameObject Prefab(string name)
+	public static GameObject Prefab(string name)
 	{
 		var prefab = new GameObject(name);
 		prefab.SetActive(false);
