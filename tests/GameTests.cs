@@ -348,6 +348,28 @@ public class GameTests
 	}
 
 	[Fact]
+	public void AddXpFromSeveralObjectsAddsUp()
+	{
+		var first = Xp(2);
+		var second = new GameObject("Pickup").AddComponent<OnyxAddXpSystem>();
+		second.xpNumberConverter = 2;
+		second.TagName = "Orb";
+		Engine.Frame(0.1f);
+		foreach (var xp in new[] { first, second })
+			xp.gameObject.SendMessage("OnTriggerEnter", Tagged("Orb", "Orb").AddComponent<Collider>());
+		Frames(2);
+		Assert.Equal(250, PlayerPrefs.GetInt("PXP"));
+	}
+
+	[Fact]
+	public void XpBarReportsAMissingName()
+	{
+		var onyx = Program.XpScreen();
+		Engine.Frame(0.25f);
+		Assert.Equal("Failed to load player's data. Make sure you are signed in with a valid name.", onyx.playerNameText.text);
+	}
+
+	[Fact]
 	public void XpBarTakesPendingXpAndLevelsUp()
 	{
 		PlayerPrefs.SetString("Player Name", "P");
@@ -379,9 +401,12 @@ public class GameTests
 		Frames(35, 0.25f);
 		onyx.resetStats = true;
 		Engine.Frame(0.25f);
+		onyx.resetStats = false;
+		Engine.Frame(0.25f);
 		Assert.Equal(1, PlayerPrefs.GetInt("PLevel"));
 		Assert.Equal(1400, PlayerPrefs.GetInt("PXP To Level Up"));
 		Assert.Equal(0, PlayerPrefs.GetInt("PTotal XP"));
+		Assert.Equal("1", onyx.playerLevelText.text);
 	}
 
 	[Fact]

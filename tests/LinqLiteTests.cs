@@ -64,6 +64,8 @@ public class LinqLiteTests
 		Assert.Equal(new[] { 30, 20, 10 }, new List<int>(list));
 		list.Reverse();
 		Assert.Equal(new[] { 10, 20, 30 }, new List<int>(list));
+		list.RemoveAt(0);
+		Assert.Equal(new[] { 30, 20 }, new List<int>(list));
 	}
 
 	[Fact]

@@ -17,6 +17,7 @@ public class OnyxAddXpSystem : MonoBehaviour {
 	public string TagName;
 	public string playerName = "";
 	public bool showDebugLogs = true;		// Set this true if you want debug logs, and false if you dont.
+	int savedXp;							// The saved total as this object last read or wrote it.
 	
 	
 	public IEnumerator Start () {
@@ -25,6 +26,7 @@ public class OnyxAddXpSystem : MonoBehaviour {
 		playerName = PlayerPrefs.GetString("Player Name");
 		// XP is saved per profile under the name followed by XP, e.g. Player1 uses Player1XP.
 		playerXp = PlayerPrefs.GetInt ("" + playerName + "XP");
+		savedXp = playerXp;
 		
 				// Values 1, 2 or 3 pick exactly one mode and override the three flags; other
 				// values leave them as set.
@@ -60,7 +62,11 @@ public class OnyxAddXpSystem : MonoBehaviour {
 	
 
 	public void  Update (){
-		// Saves every frame; in start mode, only once addXpFromStart has been set.
+		// Saves every frame; in start mode, only once addXpFromStart has been set. What this object
+		// added since its last save goes onto the saved total, so objects on one profile keep each
+		// other's XP.
+		playerXp += PlayerPrefs.GetInt ("" + playerName + "XP") - savedXp;
+		savedXp = playerXp;
 		if (!addXpOnStart)
 			PlayerPrefs.SetInt ("" + playerName + "XP", playerXp);
 			if (addXpFromStart == true)

@@ -135,11 +135,11 @@ public class OnyxEmblemSystem : MonoBehaviour
 		// Needs a scene object named "Onyx Background" with a Renderer, or the next line throws.
 		backgroundObject = GameObject.Find("Onyx Background");
 		backgroundObject.GetComponent<Renderer>().material.mainTexture = backgroundTexture;
-		if (playerName == null || RuntimeServices.EqualityOperator(xPToLevelUp, null))
+		if (string.IsNullOrEmpty(playerName) || RuntimeServices.EqualityOperator(xPToLevelUp, null))
 		{
 			FailedToLoadPlayerData();
 		}
-		if (!RuntimeServices.EqualityOperator(xPToLevelUp, null) || playerName != null)
+		if (!RuntimeServices.EqualityOperator(xPToLevelUp, null) || !string.IsNullOrEmpty(playerName))
 		{
 			LoadData();
 		}
@@ -247,7 +247,8 @@ public class OnyxEmblemSystem : MonoBehaviour
 	public virtual void LevelUp()
 	{
 		Instantiate(levelUpEffect, levelUpEffectPos, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
-		visibleXp = 0f;
+		// XP past the old threshold is carried into the new level.
+		visibleXp -= xPToLevelUp;
 		playerLevel++;
 		playerNextLevel++;
 		xpBarBaseImage.fillAmount = 0f;
@@ -381,10 +382,16 @@ public class OnyxEmblemSystem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs every frame while resetStats is set; pending "XP" is not cleared here.
+	/// Runs every frame while resetStats is set; pending "XP" is not cleared here. The values in
+	/// memory are reset too, so the next save or level-up does not write the old ones back.
 	/// </summary>
 	public virtual void ResetStats()
 	{
+		xPToLevelUp = startingXP;
+		calculatedXpToLevelUp = startingXP;
+		playerLevel = 1;
+		playerNextLevel = 2;
+		visibleXp = 0f;
 		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"), startingXP);
 		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Level"), 1);
 		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Next Level"), 2);

@@ -36,12 +36,12 @@ public class OnyxGetLevelAndDisplay : MonoBehaviour
 		{
 			playerLevel = 1;
 		}
-		if (playerLevel < levelEmblem.Count)
+		if (playerLevel <= levelEmblem.Count)
 		{
 			playerEmblem.sprite = levelEmblem[playerLevel - 1];
 		}
 		// Levels with no emblem of their own show index 1, so the list needs at least two sprites.
-		if (playerLevel >= levelEmblem.Count)
+		if (playerLevel > levelEmblem.Count)
 		{
 			playerEmblem.sprite = levelEmblem[1];
 		}

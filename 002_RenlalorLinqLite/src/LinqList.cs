@@ -34,7 +34,7 @@ namespace Renlalor.LinqLite
 
         bool IList.IsFixedSize { get { return false; } }
         bool IList.IsReadOnly { get { return false; } }
-        object IList.this[int index] { get { return _myList[_sorted ? sortList[index] : index]; } set { _myList[_sorted ? sortList[index] : index] = (T)value; } }
+        object IList.this[int index] { get { ResolveSorters(); return _myList[_sorted ? sortList[index] : index]; } set { ResolveSorters(); _myList[_sorted ? sortList[index] : index] = (T)value; } }
         int ICollection.Count { get { return _myList.Count; } }
         bool ICollection.IsSynchronized { get { return ((ICollection)_myList).IsSynchronized; } }
         object ICollection.SyncRoot { get { return ((ICollection)_myList).SyncRoot; } }
@@ -152,9 +152,10 @@ namespace Renlalor.LinqLite
 
         public void RemoveAt(int index)
         {
+            // Maps the view position to the underlying element before the view is discarded.
+            _myList.RemoveAt(_sorted ? sortList[index] : index);
             _sorted = false;
             sortList.Clear();
-            _myList.RemoveAt(index);
         }
 
         public IEnumerator GetEnumerator()
