@@ -250,9 +250,7 @@ namespace Renlalor.LinqLite
 
         int IList.Add(object value)
         {
-            _sorted = false;
-            sortList.Clear();
-            _myList.Add((T)value);
+            Add((T)value);
             return _myList.Count - 1;
         }
 
@@ -278,17 +276,12 @@ namespace Renlalor.LinqLite
 
         void IList.Remove(object value)
         {
-            _sorted = false;
-            sortList.Clear();
-            _myList.Remove((T)value);
+            Remove((T)value);
         }
 
         void IList.RemoveAt(int index)
         {
-            // Maps the view position to the underlying element before the view is discarded.
-            _myList.RemoveAt(_sorted ? sortList[index] : index);
-            _sorted = false;
-            sortList.Clear();
+            RemoveAt(index);
         }
 
         void ICollection.CopyTo(Array array, int index)
