@@ -4,11 +4,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(object lhs, object rhs)
-		{
-			return "" + lhs + rhs;
-		}
-
 		/// <summary>
 		/// Boo's equality: null equals only null, so a number never equals null.
 		/// </summary>

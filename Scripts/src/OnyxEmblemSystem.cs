@@ -237,7 +237,7 @@ public class OnyxEmblemSystem : MonoBehaviour
 		amountTillNextLevelString = amountTillNextLevel.ToString();
 		playerLevelText.text = playerLevel.ToString();
 		playerNextLevelText.text = playerNextLevel.ToString();
-		xPToLevelUpText.text = RuntimeServices.op_Addition(amountTillNextLevel.ToString(), " XP");
+		xPToLevelUpText.text = amountTillNextLevel.ToString() + " XP";
 	}
 
 	/// <summary>
@@ -257,11 +257,11 @@ public class OnyxEmblemSystem : MonoBehaviour
 		multiplierNumber = Mathf.Pow(xpMultiplierPerLevel, playerLevel);
 		visibleXpStopped = 0;
 		newEmblemEarnedActive = true;
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"), xPToLevelUp);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Level"), playerLevel);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Next Level"), playerNextLevel);
-		calculatedXpToLevelUp = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"));
-		calculatedEarnedXp = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP"));
+		PlayerPrefs.SetInt(playerName + "XP To Level Up", xPToLevelUp);
+		PlayerPrefs.SetInt(playerName + "Level", playerLevel);
+		PlayerPrefs.SetInt(playerName + "Next Level", playerNextLevel);
+		calculatedXpToLevelUp = PlayerPrefs.GetInt(playerName + "XP To Level Up");
+		calculatedEarnedXp = PlayerPrefs.GetInt(playerName + "XP");
 		newVisibleXp = xPToLevelUp - earnedXP - calculatedCurrentXp;
 	}
 
@@ -285,9 +285,9 @@ public class OnyxEmblemSystem : MonoBehaviour
 	/// </summary>
 	public virtual void SaveData()
 	{
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP"), (int)xpValue);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Total XP"), (int)visibleXp);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP Cap"), newVisibleXp);
+		PlayerPrefs.SetInt(playerName + "XP", (int)xpValue);
+		PlayerPrefs.SetInt(playerName + "Total XP", (int)visibleXp);
+		PlayerPrefs.SetInt(playerName + "XP Cap", newVisibleXp);
 	}
 
 	/// <summary>
@@ -297,28 +297,28 @@ public class OnyxEmblemSystem : MonoBehaviour
 	{
 		// A missing key reads as 0, so a new name gets threshold startingXP, level 1 and next
 		// level 2.
-		if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Detect if first time")) == 0 || RuntimeServices.EqualityOperator(PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Detect if first time")), null))
+		if (PlayerPrefs.GetInt(playerName + "Detect if first time") == 0 || RuntimeServices.EqualityOperator(PlayerPrefs.GetInt(playerName + "Detect if first time"), null))
 		{
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"), startingXP);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Level"), 1);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Next Level"), 2);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Detect if first time"), 1);
+			PlayerPrefs.SetInt(playerName + "XP To Level Up", startingXP);
+			PlayerPrefs.SetInt(playerName + "Level", 1);
+			PlayerPrefs.SetInt(playerName + "Next Level", 2);
+			PlayerPrefs.SetInt(playerName + "Detect if first time", 1);
 		}
 		currentEmblem.gameObject.SetActive(true);
 		nextLevelEmblem.gameObject.SetActive(true);
-		xPToLevelUp = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"));
-		visibleXp = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Total XP"));
-		visibleXpStopped = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Total XP"));
-		xpValue = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP"));
-		earnedXP = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP"));
-		playerLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Level"));
-		playerNextLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Next Level"));
-		calculatedXpToLevelUp = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"));
-		calculatedEarnedXp = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP"));
-		calculatedCurrentXp = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Total XP"));
+		xPToLevelUp = PlayerPrefs.GetInt(playerName + "XP To Level Up");
+		visibleXp = PlayerPrefs.GetInt(playerName + "Total XP");
+		visibleXpStopped = PlayerPrefs.GetInt(playerName + "Total XP");
+		xpValue = PlayerPrefs.GetInt(playerName + "XP");
+		earnedXP = PlayerPrefs.GetInt(playerName + "XP");
+		playerLevel = PlayerPrefs.GetInt(playerName + "Level");
+		playerNextLevel = PlayerPrefs.GetInt(playerName + "Next Level");
+		calculatedXpToLevelUp = PlayerPrefs.GetInt(playerName + "XP To Level Up");
+		calculatedEarnedXp = PlayerPrefs.GetInt(playerName + "XP");
+		calculatedCurrentXp = PlayerPrefs.GetInt(playerName + "Total XP");
 		playerLevelText.text = playerLevel.ToString();
 		playerNextLevelText.text = playerNextLevel.ToString();
-		earnedXPText.text = RuntimeServices.op_Addition(earnedXP.ToString(), " XP");
+		earnedXPText.text = earnedXP.ToString() + " XP";
 		// Falls back to startingXP when the saved bar value has reached or passed the threshold.
 		amountTillNextLevel = (int)(xPToLevelUp - visibleXp);
 		if (amountTillNextLevel <= 0 || RuntimeServices.EqualityOperator(amountTillNextLevel, null))
@@ -328,40 +328,40 @@ public class OnyxEmblemSystem : MonoBehaviour
 		if (RuntimeServices.EqualityOperator(xpValue, null))
 		{
 			xpValue = 0f;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP"), (int)xpValue);
+			PlayerPrefs.SetInt(playerName + "XP", (int)xpValue);
 		}
 		// Values 101 and 102 are treated as out of range and reset the counters to their starting
 		// values.
 		if (RuntimeServices.EqualityOperator(playerNextLevel, null) || playerNextLevel == 102 || playerNextLevel == 1)
 		{
 			playerNextLevel = 2;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Next Level"), playerNextLevel);
+			PlayerPrefs.SetInt(playerName + "Next Level", playerNextLevel);
 		}
 		if (RuntimeServices.EqualityOperator(playerLevel, null) || playerLevel == 101)
 		{
 			playerLevel = 1;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Level"), playerLevel);
+			PlayerPrefs.SetInt(playerName + "Level", playerLevel);
 		}
 		if (RuntimeServices.EqualityOperator(visibleXp, null))
 		{
 			visibleXp = 0f;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Total XP"), (int)visibleXp);
+			PlayerPrefs.SetInt(playerName + "Total XP", (int)visibleXp);
 		}
 		if (RuntimeServices.EqualityOperator(earnedXP, null))
 		{
 			earnedXP = 0;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP"), earnedXP);
+			PlayerPrefs.SetInt(playerName + "XP", earnedXP);
 		}
 		if (RuntimeServices.EqualityOperator(visibleXpStopped, null))
 		{
 			visibleXpStopped = 0;
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Total XP"), visibleXpStopped);
+			PlayerPrefs.SetInt(playerName + "Total XP", visibleXpStopped);
 		}
-		if (RuntimeServices.EqualityOperator(PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up")), null))
+		if (RuntimeServices.EqualityOperator(PlayerPrefs.GetInt(playerName + "XP To Level Up"), null))
 		{
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"), startingXP);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Level"), 1);
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Next Level"), 2);
+			PlayerPrefs.SetInt(playerName + "XP To Level Up", startingXP);
+			PlayerPrefs.SetInt(playerName + "Level", 1);
+			PlayerPrefs.SetInt(playerName + "Next Level", 2);
 		}
 		multiplierNumber = Mathf.Pow(xpMultiplierPerLevel, playerLevel);
 		// Base bar shows the saved progress at load, before any animation.
@@ -378,7 +378,7 @@ public class OnyxEmblemSystem : MonoBehaviour
 		}
 		calculatedCurrentXp = calculatedXpToLevelUp - calculatedCurrentXp;
 		recalculatedXpToNextLevel = calculatedXpToLevelUp - calculatedEarnedXp;
-		xpCap = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "XP Cap"));
+		xpCap = PlayerPrefs.GetInt(playerName + "XP Cap");
 	}
 
 	/// <summary>
@@ -392,10 +392,10 @@ public class OnyxEmblemSystem : MonoBehaviour
 		playerLevel = 1;
 		playerNextLevel = 2;
 		visibleXp = 0f;
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "XP To Level Up"), startingXP);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Level"), 1);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Next Level"), 2);
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition(playerName, "Total XP"), 0);
+		PlayerPrefs.SetInt(playerName + "XP To Level Up", startingXP);
+		PlayerPrefs.SetInt(playerName + "Level", 1);
+		PlayerPrefs.SetInt(playerName + "Next Level", 2);
+		PlayerPrefs.SetInt(playerName + "Total XP", 0);
 		amountTillNextLevel = startingXP;
 	}
 

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Shows the saved level and emblem for the current player name, reading the same keys as
@@ -30,7 +29,7 @@ public class OnyxGetLevelAndDisplay : MonoBehaviour
 	public virtual void Start()
 	{
 		playerName = PlayerPrefs.GetString("Player Name");
-		playerLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition(playerName, "Level"));
+		playerLevel = PlayerPrefs.GetInt(playerName + "Level");
 		// A missing key reads as 0, so a name with no saved data shows level 1.
 		if (playerLevel == 0)
 		{

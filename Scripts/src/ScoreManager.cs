@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Runs in edit mode as well, so Start and OnGUI also read and show the saved counts in the editor.
@@ -86,11 +85,11 @@ public class ScoreManager : MonoBehaviour
 		GUI.skin.label.fontSize = 20;
 		// Rows are 40 pixels apart and ordered by y, not call order: kills at 100, then body
 		// shots, headshots, bullets and traps.
-		GUI.Label(new Rect(20f, 180f, 300f, 40f), RuntimeServices.op_Addition("HEADSHOTS ", HeadShots));
-		GUI.Label(new Rect(20f, 140f, 300f, 40f), RuntimeServices.op_Addition("BODYSHOTS ", BodyShots));
-		GUI.Label(new Rect(20f, 100f, 300f, 40f), RuntimeServices.op_Addition("KILLS ", TotallKills));
-		GUI.Label(new Rect(20f, 220f, 300f, 40f), RuntimeServices.op_Addition("BULLETS FIRED ", BulletsUsed));
-		GUI.Label(new Rect(20f, 260f, 300f, 40f), RuntimeServices.op_Addition("JUNGLE TRAPS FOUND ", Trapsfound));
+		GUI.Label(new Rect(20f, 180f, 300f, 40f), "HEADSHOTS " + HeadShots);
+		GUI.Label(new Rect(20f, 140f, 300f, 40f), "BODYSHOTS " + BodyShots);
+		GUI.Label(new Rect(20f, 100f, 300f, 40f), "KILLS " + TotallKills);
+		GUI.Label(new Rect(20f, 220f, 300f, 40f), "BULLETS FIRED " + BulletsUsed);
+		GUI.Label(new Rect(20f, 260f, 300f, 40f), "JUNGLE TRAPS FOUND " + Trapsfound);
 	}
 
 	public virtual void Main()
