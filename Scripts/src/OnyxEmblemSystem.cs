@@ -161,14 +161,13 @@ public class OnyxEmblemSystem : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool flag = true;
 		// The coroutine is restarted each frame until the first one finishes; only after
 		// delaySecondsAmount does XP start moving into the bar.
 		if (!delayCompleteForEffect)
 		{
 			StartCoroutine(DelayForAddingXP());
 		}
-		if (newEmblemEarnedActive == flag)
+		if (newEmblemEarnedActive)
 		{
 			newEmblemEarnedActive = false;
 			Instantiate(newEmblemEarnedEffect, newEmblemEarnedEffectPos, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
@@ -190,7 +189,7 @@ public class OnyxEmblemSystem : MonoBehaviour
 			outOfXp = true;
 			CalculateTotal();
 		}
-		if (!outOfXp && delayCompleteForEffect == flag)
+		if (!outOfXp && delayCompleteForEffect)
 		{
 			// Pending XP moves into the bar at 200 per second per level, e.g. 400 per second at
 			// level 2; the sum of both values stays the same.
@@ -199,7 +198,7 @@ public class OnyxEmblemSystem : MonoBehaviour
 			amountTillNextLevel = (int)(calculatedXpToLevelUp - visibleXp);
 		}
 		// addXPHappened goes 0 to 1 to 2 so the sound plays once per load, not every frame.
-		if (!outOfXp && delayCompleteForEffect == flag && addXPHappened == 0)
+		if (!outOfXp && delayCompleteForEffect && addXPHappened == 0)
 		{
 			addXPHappened = 1;
 		}
@@ -227,7 +226,7 @@ public class OnyxEmblemSystem : MonoBehaviour
 			currentEmblem.sprite = levelEmblem[1];
 			nextLevelEmblem.sprite = levelEmblem[2];
 		}
-		if (resetStats == flag)
+		if (resetStats)
 		{
 			ResetStats();
 		}
