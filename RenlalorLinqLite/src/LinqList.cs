@@ -1,5 +1,3 @@
-#pragma warning disable 0693, 0693
-
 using System;
 using System.Collections;
 using System.Collections.Generic;

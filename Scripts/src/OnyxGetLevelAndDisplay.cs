@@ -1,5 +1,3 @@
-#pragma warning disable 109, 1591, 0108, 0114
-
 using System;
 using System.Collections.Generic;
 using UnityEngine;
